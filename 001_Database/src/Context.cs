@@ -8,7 +8,7 @@ namespace Database
         /// </summary>
         static Context()
         {
-            Database.SetInitializer( new ContextInitializer());
+            System.Data.Entity.Database.SetInitializer( new ContextInitializer());
         }
         public DbSet<Group> Groups { get; set; }
         public DbSet<GroupPolice> GroupPolices { get; set; }

@@ -11,7 +11,7 @@ namespace ADPolices
         public List<AdGroup> SelectAdGroups()
         {
             var dataTable = new List<AdGroup>();  
-            var directorySearcher = new DirectorySearcher {Filter = "(objectClass=Group)"};  
+            var directorySearcher = new DirectorySearcher(new DirectoryEntry()) {Filter = "(objectClass=Group)"};  
             SearchResultCollection results = directorySearcher.FindAll();  
             foreach (SearchResult sr in results)
             {
