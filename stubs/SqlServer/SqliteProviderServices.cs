@@ -41,10 +41,10 @@ namespace SqlServer
         /// <summary>
         /// Rewrites the T-SQL that EF writes for this model into SQLite's dialect.
         /// </summary>
-        public static string ToSqlite(string sql)
+        private static string ToSqlite(string sql)
         {
             sql = sql.Replace("[dbo].", "").Replace("@@ROWCOUNT", "changes()").Replace("scope_identity()", "last_insert_rowid()");
-            sql = Regex.Replace(sql, @"^(INSERT|DELETE) \[", m => m.Groups[1].Value + (m.Groups[1].Value == "INSERT" ? " INTO [" : " FROM ["));
+            sql = Regex.Replace(Regex.Replace(sql, @"^INSERT \[", "INSERT INTO ["), @"^DELETE \[", "DELETE FROM [");
             sql = Regex.Replace(sql, @"\)\s+SELECT ", ");\nSELECT ");
             var top = Regex.Match(sql, @"^SELECT TOP \((\d+)\) ");
             return top.Success ? "SELECT " + sql.Substring(top.Length) + " LIMIT " + top.Groups[1].Value : sql;
