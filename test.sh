@@ -11,12 +11,13 @@ tmp=$(mktemp -d) passed=0 failed=0
 check() { if eval "$2"; then passed=$((passed + 1)); else failed=$((failed + 1)); echo "FAIL: $1"; fi; }
 has() { grep -q "$1" $tmp/page; }
 # GET or, with fields, post back the last page's hidden inputs; prints where the answer redirects.
-open() { curl -s -b $tmp/jar -c $tmp/jar -o $tmp/page -w '%{redirect_url}' "$base$1"; }
+fetch() { curl -s -b $tmp/jar -c $tmp/jar -o $tmp/page -w '%{redirect_url}' "$@"; }
+open() { fetch "$base$1"; }
 post() {
     local url=$1 args=() name value; shift
     while read -r name value; do [[ " ${*%%=*} " == *" $name "* ]] || args+=(--data-urlencode "$name=$value"); done < <(grep -o '<input type="hidden"[^>]*>' $tmp/page | sed 's/.*name="\([^"]*\)".*value="\([^"]*\)".*/\1 \2/')
     for field; do args+=(--data-urlencode "$field"); done
-    curl -s -b $tmp/jar -c $tmp/jar -o $tmp/page -w '%{redirect_url}' "${args[@]}" "$base$url"
+    fetch "${args[@]}" "$base$url"
 }
 
 open '/Account/Login.aspx?ReturnUrl=/Account/ChangePassword.aspx' > /dev/null
@@ -46,15 +47,14 @@ login() {
 check "Log In refuses a wrong password" '[[ $(login wrong) == "" ]] && has "Your login attempt was not successful"'
 check "an anonymous user is sent to Log In, and back to ChangePassword after it" '[[ $(login secret1!) == $base/Account/ChangePassword.aspx ]]'
 
-C='ctl00$MainContent$ChangeUserPassword$'
+C='ctl00$MainContent$ChangeUserPassword$ChangePasswordContainerID$'
 change() {
     open /Account/ChangePassword.aspx > /dev/null
-    post /Account/ChangePassword.aspx "${C}ChangePasswordContainerID\$CurrentPassword=$1" "${C}ChangePasswordContainerID\$NewPassword=$2" \
-        "${C}ChangePasswordContainerID\$ConfirmNewPassword=$2" "${C}ChangePasswordContainerID\$ChangePasswordPushButton=Change Password" > /dev/null
+    post /Account/ChangePassword.aspx "${C}CurrentPassword=$1" "${C}NewPassword=$2" "${C}ConfirmNewPassword=$2" "${C}ChangePasswordPushButton=Change Password" > /dev/null
 }
 check "ChangePassword refuses a wrong current password" 'change wrong newpass1! && has "Password incorrect"'
 check "ChangePassword changes the password and continues to the success page" \
-    'change secret1! newpass1! && [[ $(post /Account/ChangePassword.aspx "${C}SuccessContainerID\$ContinuePushButton=Continue") == */Account/ChangePasswordSuccess.aspx ]] &&
+    'change secret1! newpass1! && [[ $(post /Account/ChangePassword.aspx "ctl00\$MainContent\$ChangeUserPassword\$SuccessContainerID\$ContinuePushButton=Continue") == */Account/ChangePasswordSuccess.aspx ]] &&
     open /Account/ChangePasswordSuccess.aspx > /dev/null && has "password has been changed"'
 check "then the old password is refused and the new one works" '[[ $(login secret1!) == "" && $(login newpass1!) == $base/Account/ChangePassword.aspx ]]'
 
