@@ -62,9 +62,14 @@ M='ctl00$MainContent$'
 options() { sed -n "/_$1\">/,/<\/select>/p" $tmp/page | grep -o '<option[^<]*' | sed 's/.*>//' | tr '\n' ' '; }
 rows() { sqlite3 002_ADPolices/src/App_Data/ADPolices.sqlite "SELECT group_concat(Name) FROM Groups WHERE $1"; }
 event() { post /Default.aspx "__EVENTTARGET=$M$1" "__EVENTARGUMENT=$2" "${@:3}" > /dev/null; }
+conns() { awk '$3 ~ /:0185$/ && $4 == "01"' /proc/net/tcp | wc -l; }
+n=$(conns)
 open / > /dev/null
 check "Default lists the AD groups and the policies, and Admin's groups without the own group Admin1" \
     '[[ $(options RadListBoxADGroups) == "Admins Developers Accounting " && $(options RadComboBoxPolice) == "Admin User Guest " && $(options RadListBoxGroups) == "" ]]'
+# Mono's System.DirectoryServices leaves two connections of its own open until they are collected.
+check "listing the AD groups leaves none of its own directory connections open" '(( $(conns) - n <= 2 ))'
+check "ten pages loaded at once are all served" '[[ $(seq 10 | xargs -P 10 -I{} curl -s -o /dev/null -w "%{http_code}\n" $base/ | sort -u) == 200 ]]'
 event RadComboBoxPolice "" "${M}RadComboBoxPolice=2"
 check "choosing User lists User1" '[[ $(options RadListBoxGroups) == "User1 " ]]'
 event RadListBoxADGroups To "${M}RadComboBoxPolice=2" "${M}RadListBoxADGroups=Admins" "${M}RadListBoxADGroups=Accounting"

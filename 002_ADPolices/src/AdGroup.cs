@@ -11,8 +11,9 @@ namespace ADPolices
         public List<AdGroup> SelectAdGroups()
         {
             var dataTable = new List<AdGroup>();  
-            var directorySearcher = new DirectorySearcher(new DirectoryEntry()) {Filter = "(objectClass=Group)"};  
-            SearchResultCollection results = directorySearcher.FindAll();  
+            using (var directoryEntry = new DirectoryEntry())  
+            using (var directorySearcher = new DirectorySearcher(directoryEntry) {Filter = "(objectClass=Group)"})  
+            using (SearchResultCollection results = directorySearcher.FindAll())  
             foreach (SearchResult sr in results)
             {
                 var x = sr.Path.IndexOf('=', 0);

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.ServiceModel;
+using System.Web;
 using Database;
 
 namespace  ADPolices
@@ -9,22 +10,20 @@ namespace  ADPolices
     public class Controller
     {
         /// <summary>
-        /// One static context is shared by every request for reads, while writes open their own.
+        /// Each read opens its own context, as writes do, so no two requests share one.
         /// </summary>
-        private static readonly Context Db = new Context();
-        private static string _message;
+        private static Context Db { get { return new Context(); } }
         /// <summary>
-        /// This static message is shared across all users and requests.
+        /// The message is kept in the user's session; each filtered select clears it, or sets it to its error.
         /// </summary>
         public static string Message
         {
-            get { return _message; }
-            set { _message = value; }
+            get { return (string)HttpContext.Current.Session["Message"]; }
+            set { HttpContext.Current.Session["Message"] = value; }
         }
         public static List<Group> SelectGroups()
         {
-            // Returns null rather than an empty list when the table is empty.
-            return Db.Groups.Any() ? Db.Groups.ToList() : null;
+            return Db.Groups.ToList();
         }
 
         public List<GroupPolice> SelectGroupPolices()
@@ -38,8 +37,7 @@ namespace  ADPolices
             {
                 // An id of 0 is treated as 1, so an unselected policy falls back to the first one.
                 if (politicId == 0) politicId++;
-                // If SelectGroups returns null this throws, and the catch returns null with
-                // Message set.
+                Message = null;
                 return SelectGroups().Where(group => @group.GroupPoliceId == politicId && @group.Name != ownGName).ToList();
             }
             catch (Exception e)
