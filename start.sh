@@ -3,14 +3,14 @@
 # with the stand-in for Active Directory (slapd) on 127.0.0.1:389. Ctrl+C or TERM stops all of it.
 set -e
 cd "$(dirname "$0")"
-dotnet build 002_ADPolices -nologo -v q
+dotnet build ADPolices -nologo -v q
 port=${PORT:-8080}
-site=$PWD/002_ADPolices/src
+site=$PWD/ADPolices/src
 tmp=$(mktemp -d)
 trap 'kill $(jobs -p) 2>/dev/null; wait; rm -rf "$tmp"' EXIT
 trap 'exit 0' INT TERM
 mkdir -p "$site/App_Data" "$tmp/ldap"
-sqlite3 "$site/App_Data/aspnetdb.sqlite" < 002_ADPolices/Users.sql
+sqlite3 "$site/App_Data/aspnetdb.sqlite" < ADPolices/Users.sql
 { cat stubs/ldap/slapd.conf; echo "directory $tmp/ldap"; } > "$tmp/slapd.conf"
 slapadd -f "$tmp/slapd.conf" -l stubs/ldap/groups.ldif
 slapd -d 0 -f "$tmp/slapd.conf" -h ldap://127.0.0.1:389/ &

@@ -1,7 +1,7 @@
 #!/bin/bash
 # Starts the site from nothing on port ${PORT:-8090} and drives its pages with curl; the last line is "N passed, N failed".
 cd "$(dirname "$0")"
-rm -rf 002_ADPolices/src/App_Data
+rm -rf ADPolices/src/App_Data
 export PORT=${PORT:-8090}
 base=http://127.0.0.1:$PORT
 ./start.sh > /tmp/adpolices-start.log 2>&1 & pid=$!
@@ -60,7 +60,7 @@ check "then the old password is refused and the new one works" '[[ $(login secre
 
 M='ctl00$MainContent$'
 options() { sed -n "/_$1\">/,/<\/select>/p" $tmp/page | grep -o '<option[^<]*' | sed 's/.*>//' | tr '\n' ' '; }
-rows() { sqlite3 002_ADPolices/src/App_Data/ADPolices.sqlite "SELECT group_concat(Name) FROM Groups WHERE $1"; }
+rows() { sqlite3 ADPolices/src/App_Data/ADPolices.sqlite "SELECT group_concat(Name) FROM Groups WHERE $1"; }
 event() { post /Default.aspx "__EVENTTARGET=$M$1" "__EVENTARGUMENT=$2" "${@:3}" > /dev/null; }
 conns() { awk '$3 ~ /:0185$/ && $4 == "01"' /proc/net/tcp | wc -l; }
 n=$(conns)
