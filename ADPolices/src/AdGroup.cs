@@ -10,19 +10,19 @@ namespace ADPolices
 
         public List<AdGroup> SelectAdGroups()
         {
-            var dataTable = new List<AdGroup>();  
+            var adGroups = new List<AdGroup>();  
             using (var directoryEntry = new DirectoryEntry())  
             using (var directorySearcher = new DirectorySearcher(directoryEntry) {Filter = "(objectClass=Group)"})  
             using (SearchResultCollection results = directorySearcher.FindAll())  
-            foreach (SearchResult sr in results)
+            foreach (SearchResult searchResult in results)
             {
-                var x = sr.Path.IndexOf('=', 0);
+                var equalsIndex = searchResult.Path.IndexOf('=', 0);
                 // A path with no "=" makes the whole result null, not just skips that entry.
-                if (x == -1) return null;
-                var xx = sr.Path.IndexOf(',', x);
-                dataTable.Add(new AdGroup { Name = sr.Path.Substring(x + 1, xx - x - 1) });
+                if (equalsIndex == -1) return null;
+                var commaIndex = searchResult.Path.IndexOf(',', equalsIndex);
+                adGroups.Add(new AdGroup { Name = searchResult.Path.Substring(equalsIndex + 1, commaIndex - equalsIndex - 1) });
             }
-            return dataTable;
+            return adGroups;
         }   
     }        
 }

@@ -38,7 +38,7 @@ namespace  ADPolices
                 // An id of 0 is treated as 1, so an unselected policy falls back to the first one.
                 if (politicId == 0) politicId++;
                 Message = null;
-                return SelectGroups().Where(group => @group.GroupPoliceId == politicId && @group.Name != ownGName).ToList();
+                return SelectGroups().Where(group => group.GroupPoliceId == politicId && group.Name != ownGName).ToList();
             }
             catch (Exception e)
             {

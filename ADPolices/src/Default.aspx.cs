@@ -6,7 +6,7 @@ namespace ADPolices
 {
     public partial class Default : System.Web.UI.Page
     {
-        private readonly Controller _c = new Controller();
+        private readonly Controller _controller = new Controller();
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -22,7 +22,7 @@ namespace ADPolices
             // Every item is assigned to the policy selected in the combo box at the moment of
             // transfer.
             foreach (var group in e.Items.Select(item => new Group {Name = item.Text, GroupPoliceId = Convert.ToInt32(RadComboBoxPolice.SelectedValue) }))
-                _c.InsertGroup(group);
+                _controller.InsertGroup(group);
             LabelMessage.Text = Controller.Message;
             // Rebinding shows the stored state after the inserts.
             RadListBoxGroups.DataBind();
@@ -31,8 +31,8 @@ namespace ADPolices
         protected void RadListBoxGroupsDeleted(object sender, Telerik.Web.UI.RadListBoxEventArgs e)
         {
             // Only the Id matters for the delete; the Name is carried along.
-            foreach (var g in e.Items.Select(item => new Group {Id = Convert.ToInt32(item.Value) , Name = item.Text}))
-                _c.DeleteGroup(g);
+            foreach (var group in e.Items.Select(item => new Group {Id = Convert.ToInt32(item.Value) , Name = item.Text}))
+                _controller.DeleteGroup(group);
             LabelMessage.Text = Controller.Message;
             RadListBoxGroups.DataBind();
         }
