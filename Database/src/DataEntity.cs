@@ -17,7 +17,7 @@ namespace Database
         public int Id { get; set; }
         [Required]
         public string Name { get; set; }
-        #region Realtions
+        #region Relations
         /// <summary>
         /// By naming convention, this is the foreign key for GroupPolice.
         /// </summary>

@@ -9,10 +9,9 @@ namespace ADPolices.Account
         protected void Page_Load(object sender, EventArgs e)
         {
             // The query key must match the one Register reads, or the return target is lost.
-            const string returnUrl = "ReturnUrl";
             // The value is URL-encoded so that its own query characters cannot break the Register
             // link.
-            RegisterHyperLink.NavigateUrl = "Register.aspx?ReturnUrl=" + HttpUtility.UrlEncode(Request.QueryString[@returnUrl]);
+            RegisterHyperLink.NavigateUrl = "Register.aspx?ReturnUrl=" + HttpUtility.UrlEncode(Request.QueryString["ReturnUrl"]);
         }
     }
 }
